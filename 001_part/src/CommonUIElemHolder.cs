@@ -26,6 +26,11 @@ public partial class CommonUIElemHolder
         return GetUIElement<ET>("") ;
     }
 
+    public ET GetUIElement<ET>(string pathName) where ET : UnityEngine.Object
+    {
+        return GetUIElement(pathName, typeof(ET)) as ET;
+    }
+
     public UnityEngine.Object GetUIElement(string pathName, Type type)
     {
         if (!dictUIElements.ContainsKey(pathName))
