@@ -1,0 +1,31 @@
+// The start: plays the Unity player's part and no more, a scene with a UnityProbe, Start, some 60
+// frames a second, an OnGUI pass each second and one click on Dump Memory. It runs inside
+// stubs/player, which answers UnityProbe's internal calls: make run.
+using System.Threading;
+using UnityEngine;
+using UnityProbeDll;
+
+class Program
+{
+	static void Main()
+	{
+		var root = new GameObject("Root");
+		var probeObject = new GameObject("Probe");
+		probeObject.transform.SetParent(root.transform);
+		probeObject.AddComponent<UnityProbe>();
+		var probe = new CommonUIElemHolder(root).GetUIElement<UnityProbe>("Probe");
+
+		probe.gameObject.SendMessage("Start");
+		for (int frame = 1; frame <= 240; frame++)
+		{
+			probe.gameObject.SendMessage("Update");
+			Thread.Sleep(16);
+			if (frame % 60 == 0)
+			{
+				if (frame == 180)
+					GUI.click = "Dump Memory";
+				probe.gameObject.SendMessage("OnGUI");
+			}
+		}
+	}
+}
