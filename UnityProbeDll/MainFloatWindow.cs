@@ -39,7 +39,7 @@ namespace UnityProbeDll
         void DrawWindow()
 		{
 			// The fixed id 1122 must stay unique among IMGUI windows, or windows clash.
-			mCurrentWindowRect = GUI.Window(1122, mCurrentWindowRect, windowFunction, string.Format("{0}s fps:{1:f2}", (int)UnityProbe.GetTime(), FPSProbe.GetInstance().FPS));
+			mCurrentWindowRect = GUI.Window(1122, mCurrentWindowRect, windowFunction, string.Format("{0}s fps:{1:f2}", UnityProbe.GetTime(), FPSProbe.GetInstance().FPS));
 		}
 
 		void DrawProbeModeWindow(int id)
