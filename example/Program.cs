@@ -1,4 +1,4 @@
-// The start: plays the Unity player's part and no more, a scene with a UnityProbe, Start, 60
+// Plays the Unity player's part and no more, a scene with a UnityProbe, Start, 60
 // frames a second, an OnGUI pass each second and one click on Dump Memory. It runs inside
 // stubs/player, which answers UnityProbe's internal calls: make run.
 using System;

@@ -1,5 +1,5 @@
 // A plain stand-in for Unity's UnityEngine assembly, which can't be had here: only the members that
-// the project and its start call. Nothing is rendered; GUI calls print their text to standard output.
+// the project and its example call. Nothing is rendered; GUI calls print their text to standard output.
 using System;
 using System.Collections;
 using System.Collections.Generic;
